@@ -198,9 +198,8 @@ public class MainMenu : MonoBehaviour {
 		pausebtn.GetComponent<AudioSource>().Play();
 
 		// Saves the same unlock as ok() so the player keeps progress when restarting from the
-		// result screen. This runs after a game-over as well, because the check here does not know
-		// the outcome.
-		if( GameVariables.levelNo == PlayerPrefs.GetInt("UnlockedLevels")){
+		// result screen. Only after a clear: the level-complete panel is never shown after a loss.
+		if( levelCompletion.gameObject.activeSelf && GameVariables.levelNo == PlayerPrefs.GetInt("UnlockedLevels")){
 			PlayerPrefs.SetInt("UnlockedLevels",PlayerPrefs.GetInt("UnlockedLevels") + 1);}
 
 		levelCompletion.gameObject.SetActive(false);
@@ -218,7 +217,7 @@ public class MainMenu : MonoBehaviour {
 		if(backbtn)	{
 			backbtn.GetComponent<AudioSource>().Play();}
 
-		if(GameVariables.levelNo == PlayerPrefs.GetInt("UnlockedLevels")){
+		if(levelCompletion.gameObject.activeSelf && GameVariables.levelNo == PlayerPrefs.GetInt("UnlockedLevels")){
 			PlayerPrefs.SetInt("UnlockedLevels",PlayerPrefs.GetInt("UnlockedLevels") + 1);}
 
 		levelCompletion.gameObject.SetActive(false);

@@ -315,4 +315,27 @@ public class JobTests {
 		Assert.Equal(11, PlayerPrefs.GetInt("UnlockedLevels"));
 		Assert.Equal(1, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void RestartAndHomeAfterTheStageUnlockOnlyAfterAClear()
+	{
+		PlayerPrefs.SetInt("UnlockedLevels", 1);
+		Scene scene = play(2, 5);
+		end(scene, 0, 2);
+		scene.menu.onCompletionrestart();
+		Assert.Equal(2, Application.loadedLevel);
+		scene = play(2, 5);
+		end(scene, 0, 2);
+		scene.menu.onCompletionhome();
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevels"));
+		scene = play(2, 5);
+		end(scene, 1, 4);
+		scene.menu.onCompletionrestart();
+		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
+		scene = play(3, 5);
+		end(scene, 1, 5);
+		scene.menu.onCompletionhome();
+		Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
+	}
 }
