@@ -17,20 +17,21 @@ public class JobTests {
 		AGameUtils.rateUsOpened = false;
 	}
 
-	// A stage scene whose objectives are closed, with the gun loaded.
-	private static Scene play(int index, int bullets)
+	// A stage scene whose objectives are closed.
+	private static Scene play(int index)
 	{
 		Scene scene = Scene.Load(index);
-		GameVariables.bullets = bullets;
 		scene.menu.next();
 		return scene;
 	}
 
-	private static void end(Scene scene, int bullets, int points)
+	// A frame in which the gun has come to these bullets and points.
+	private static Scene end(Scene scene, int bullets, int points)
 	{
 		GameVariables.bullets = bullets;
 		GameVariables.points = points;
 		scene.frame();
+		return scene;
 	}
 
 	private static bool shown(Behaviour image)
@@ -192,7 +193,7 @@ public class JobTests {
 	[Fact]
 	public void PauseFreezesAndAsksForAnAdEachTimeAndResumeUndoesIt()
 	{
-		Scene scene = play(2, 5);
+		Scene scene = play(2);
 		for(int i = 0; i < 2; i++)
 		{
 			Scene.click(scene.menu.pausebtn);
@@ -210,13 +211,13 @@ public class JobTests {
 	[Fact]
 	public void RestartAndBackFromThePauseLeaveUnfrozen()
 	{
-		Scene scene = play(3, 5);
+		Scene scene = play(3);
 		Scene.click(scene.menu.pausebtn);
 		scene.menu.restart();
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Application.isLoadingLevel);
 		Assert.Equal(3, Application.loadedLevel);
-		scene = play(3, 5);
+		scene = play(3);
 		Scene.click(scene.menu.pausebtn);
 		GameVariables.reviewCount = 2;
 		scene.menu.back();
@@ -229,7 +230,7 @@ public class JobTests {
 	[Fact]
 	public void GameOverLeavesTheZoomLocksInputAndAsksForOneAd()
 	{
-		Scene scene = play(2, 3);
+		Scene scene = play(2);
 		bool zoomed = false;
 		scene.manager.zoom.onClick.AddListener(() => zoomed = GameVariables.isZoom);
 		end(scene, 0, 3);
@@ -240,15 +241,14 @@ public class JobTests {
 		Assert.False(scene.manager.zoom.enabled || scene.manager.fire.enabled || scene.manager.pausebtn.enabled);
 		Assert.False(MoPubAds.bannerHidden);
 		Assert.Equal(new[] { MoPubAds._interstitialOnGpEndId + " at " + MoPubAds._locGameOver }, MoPubAds.interstitials);
-		end(play(2, 3), 0, 3);
+		end(play(2), 0, 3);
 		Assert.Equal(2, MoPubAds.interstitials.Count);
 	}
 
 	[Fact]
 	public void TheLastShotOnTargetIsASuccess()
 	{
-		Scene scene = play(2, 1);
-		end(scene, 0, 4);
+		Scene scene = end(play(2), 0, 4);
 		Assert.True(shown(scene.manager.LevelComplete) && locked(scene));
 		Assert.False(shown(scene.manager.gameOver));
 		Assert.Single(MoPubAds.interstitials);
@@ -267,13 +267,11 @@ public class JobTests {
 	[InlineData(11, 10)]
 	public void EachStageEndsAtItsTarget(int index, int target)
 	{
-		Scene scene = play(index, 1);
-		end(scene, 1, target - 1);
+		Scene scene = end(play(index), 1, target - 1);
 		Assert.False(shown(scene.manager.gameOver) || shown(scene.manager.LevelComplete));
 		end(scene, 1, target);
 		Assert.True(shown(scene.manager.LevelComplete));
-		scene = play(index, 1);
-		end(scene, 0, target - 1);
+		scene = end(play(index), 0, target - 1);
 		Assert.True(shown(scene.manager.gameOver));
 		Assert.False(shown(scene.manager.LevelComplete));
 	}
@@ -281,7 +279,7 @@ public class JobTests {
 	[Fact]
 	public void ASceneNotInTheListIsNotRefereed()
 	{
-		Scene scene = play(2, 1);
+		Scene scene = play(2);
 		Application.LoadLevel(1);
 		end(scene, 0, 0);
 		Assert.False(shown(scene.manager.gameOver) || locked(scene));
@@ -292,8 +290,7 @@ public class JobTests {
 	public void OkAfterAClearUnlocksTheNextStageAndLoadsIt()
 	{
 		PlayerPrefs.SetInt("UnlockedLevels", 1);
-		Scene scene = play(2, 5);
-		end(scene, 1, 4);
+		Scene scene = end(play(2), 1, 4);
 		scene.menu.ok();
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
 		Assert.Equal(0, GameVariables.points);
@@ -305,12 +302,10 @@ public class JobTests {
 	public void AReplayUnlocksNothingAndTheLastStageGoesBackToThePicker()
 	{
 		PlayerPrefs.SetInt("UnlockedLevels", 10);
-		Scene scene = play(3, 5);
-		end(scene, 1, 5);
+		Scene scene = end(play(3), 1, 5);
 		scene.menu.ok();
 		Assert.Equal(10, PlayerPrefs.GetInt("UnlockedLevels"));
-		scene = play(11, 5);
-		end(scene, 1, 10);
+		scene = end(play(11), 1, 10);
 		scene.menu.ok();
 		Assert.Equal(11, PlayerPrefs.GetInt("UnlockedLevels"));
 		Assert.Equal(1, Application.loadedLevel);
@@ -320,21 +315,17 @@ public class JobTests {
 	public void RestartAndHomeAfterTheStageUnlockOnlyAfterAClear()
 	{
 		PlayerPrefs.SetInt("UnlockedLevels", 1);
-		Scene scene = play(2, 5);
-		end(scene, 0, 2);
+		Scene scene = end(play(2), 0, 2);
 		scene.menu.onCompletionrestart();
 		Assert.Equal(2, Application.loadedLevel);
-		scene = play(2, 5);
-		end(scene, 0, 2);
+		scene = end(play(2), 0, 2);
 		scene.menu.onCompletionhome();
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevels"));
-		scene = play(2, 5);
-		end(scene, 1, 4);
+		scene = end(play(2), 1, 4);
 		scene.menu.onCompletionrestart();
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
-		scene = play(3, 5);
-		end(scene, 1, 5);
+		scene = end(play(3), 1, 5);
 		scene.menu.onCompletionhome();
 		Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
 	}
