@@ -24,13 +24,12 @@ public class MainMenu : MonoBehaviour {
 		GameVariables.levelNo = Application.loadedLevel - 1;
 		MoPubAds.hideBanner(false);
 		GameVariables.isZoom = false;
-		// The null check lets this script run in scenes without a pause button, though the review
-		// branch below still uses it.
+		// The null checks let this script run in scenes without a pause button, such as the picker.
 		if( pausebtn ){
 			pausebtn.enabled = true;}
 		// Every third completion via ok() pauses the game and shows the rating prompt in place of
-		// the objectives screen.
-		if(GameVariables.reviewCount == 3){
+		// the objectives screen. The picker has no prompt, so it waits there for the next stage.
+		if(GameVariables.reviewCount == 3 && pausebtn){
 			GameVariables.reviewCount = 0;
 			Time.timeScale = 0;
 			objectivesScreen.gameObject.SetActive(false);

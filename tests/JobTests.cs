@@ -302,13 +302,17 @@ public class JobTests {
 	public void AReplayUnlocksNothingAndTheLastStageGoesBackToThePicker()
 	{
 		PlayerPrefs.SetInt("UnlockedLevels", 10);
+		GameVariables.reviewCount = 1;
 		Scene scene = end(play(3), 1, 5);
 		scene.menu.ok();
 		Assert.Equal(10, PlayerPrefs.GetInt("UnlockedLevels"));
 		scene = end(play(11), 1, 10);
 		scene.menu.ok();
 		Assert.Equal(11, PlayerPrefs.GetInt("UnlockedLevels"));
+		// The third completion: the picker has no rating prompt, so it waits for the next stage.
+		scene = scene.next();
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
