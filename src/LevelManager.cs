@@ -18,7 +18,7 @@ public class LevelManager : MonoBehaviour {
 	/// Latches after the first end-of-stage ad so the interstitial is requested once per scene
 	/// load, though the lock-out code runs again every frame while the end condition holds.
 	/// </summary>
-	private bool shown = true;
+	private bool adPending = true;
 
 	/// <summary>
 	/// A scene name not listed here matches no branch, so this component does nothing there.
@@ -48,9 +48,9 @@ public class LevelManager : MonoBehaviour {
 				MoPubAds.hideBanner(false);
 				// The failure and success branches share this flag, so whichever fires first takes
 				// the only ad.
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			// Not an else: if the final shot brings bullets to zero and points to the target in
 			// the same frame, both branches run. This one runs second and hides the game-over
@@ -66,9 +66,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -90,9 +90,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 5 ){
 				GameVariables.isZoom = true;
@@ -104,9 +104,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 						
@@ -126,9 +126,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 5 ){
 				GameVariables.isZoom = true;				
@@ -140,9 +140,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -162,9 +162,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 8 ){
 				GameVariables.isZoom = true;
@@ -176,9 +176,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -200,9 +200,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				MoPubAds.hideBanner(false);
 				pausebtn.enabled = false;
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 10 ){
 				GameVariables.isZoom = true;
@@ -214,9 +214,9 @@ public class LevelManager : MonoBehaviour {
 				MoPubAds.hideBanner(false);
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -236,9 +236,9 @@ public class LevelManager : MonoBehaviour {
 				touchpanel.GetComponent<TouchInput>().enabled = false;
 				fire.enabled = false;
 				pausebtn.enabled = false;
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 10 ){
 				GameVariables.isZoom = true;
@@ -250,9 +250,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				MoPubAds.hideBanner(false);
 				gameOver.gameObject.SetActive(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -272,9 +272,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 8 ){
 				GameVariables.isZoom = true;
@@ -286,9 +286,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -307,9 +307,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 7 ){
 				GameVariables.isZoom = true;
@@ -321,9 +321,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 
@@ -343,9 +343,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 4 ){
 				GameVariables.isZoom = true;
@@ -357,9 +357,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				gameOver.gameObject.SetActive(false);
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 		
@@ -380,9 +380,9 @@ public class LevelManager : MonoBehaviour {
 				fire.enabled = false;
 				pausebtn.enabled = false;
 				MoPubAds.hideBanner(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 			if( GameVariables.points == 10 ){
 				GameVariables.isZoom = true;
@@ -394,9 +394,9 @@ public class LevelManager : MonoBehaviour {
 				LevelComplete.gameObject.SetActive(true);
 				MoPubAds.hideBanner(false);
 				gameOver.gameObject.SetActive(false);
-				if(shown){
+				if(adPending){
 					MoPubAds.showAd(MoPubAds._interstitialOnGpEndId,MoPubAds._locGameOver);
-					shown = false;}
+					adPending = false;}
 			}
 		}
 	}
