@@ -73,8 +73,8 @@ public class MainMenu : MonoBehaviour {
 		reviewBtn.enabled = true;
 		touchPanel.GetComponent<TouchInput>().enabled = true;
 		pausebtn.enabled = true;
-		fire.GetComponent<Button>().enabled = true;
-		zoom.GetComponent<Button>().enabled = true;
+		fire.enabled = true;
+		zoom.enabled = true;
 		Time.timeScale = 1;
 		pauseDialogue.gameObject.SetActive(false);
 	}
@@ -86,8 +86,8 @@ public class MainMenu : MonoBehaviour {
 		Time.timeScale = 0;
 		pausebtn.enabled = false;
 		touchPanel.GetComponent<TouchInput>().enabled = false;
-		fire.GetComponent<Button>().enabled = false;
-		zoom.GetComponent<Button>().enabled = false;
+		fire.enabled = false;
+		zoom.enabled = false;
 		pauseDialogue.gameObject.SetActive(true);
 		// The pause interstitial has no once-only latch and is requested every time the player
 		// pauses.
@@ -118,7 +118,7 @@ public class MainMenu : MonoBehaviour {
 
 		// Build index 11 is the last stage, BhLevel10, so ok() returns to the stage picker at
 		// index 1 from there.
-		if( Application.loadedLevel.Equals(11)){
+		if( Application.loadedLevel == 11){
 			Application.LoadLevel(1);
 		}
 		else{
@@ -173,8 +173,8 @@ public class MainMenu : MonoBehaviour {
 		Time.timeScale = 0;
 		pausebtn.enabled = false;
 		touchPanel.GetComponent<TouchInput>().enabled = false;
-		fire.GetComponent<Button>().enabled = false;
-		zoom.GetComponent<Button>().enabled = false;
+		fire.enabled = false;
+		zoom.enabled = false;
 		objectiveImg.gameObject.SetActive(true);
 	}
 
