@@ -82,10 +82,10 @@ public class LevelSelection : MonoBehaviour {
 		else {
 			loadImage.gameObject.SetActive(true);
 			// Stage scenes begin at build index 2, so index 0 loads scene 2. levelNo is cleared
-			// after z is taken because the stage scene sets it again on start.
-			int z = GameVariables.levelNo + 2;
+			// after sceneIndex is taken because the stage scene sets it again on start.
+			int sceneIndex = GameVariables.levelNo + 2;
 			GameVariables.levelNo = 0;
-			Application.LoadLevel(z);
+			Application.LoadLevel(sceneIndex);
 		}
 	}
 
